@@ -12,17 +12,17 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Linear = 1 }
+    public enum Ease { Linear }
 
     public enum LoopType { Restart, Yoyo }
 
     public enum PathType { Linear, CatmullRom }
 
-    public enum PathMode { Ignore, Full3D, TopDown2D }
+    public enum PathMode { Full3D, TopDown2D }
 
     public enum AxisConstraint { None }
 
-    public enum RotateMode { FastBeyond360 = 1 }
+    public enum RotateMode { FastBeyond360 }
 
     public static class DOTween
     {

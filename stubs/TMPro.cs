@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace TMPro
 {
-    public enum TextAlignmentOptions { Center = 514 }
+    public enum TextAlignmentOptions { Center }
 
     public class TMP_Text : TextComponent
     {

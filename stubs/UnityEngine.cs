@@ -416,7 +416,7 @@ namespace UnityEngine
         public Material material = new Material();
     }
 
-    public enum TextAnchor { MiddleCenter = 4 }
+    public enum TextAnchor { MiddleCenter }
 
     /// <summary>The stand-in's own base of the text components: each prints "name: text" when its text changes.</summary>
     public class TextComponent : Behaviour
@@ -451,7 +451,7 @@ namespace UnityEngine
             new Vector3(transform.position.x + (p.x - 540) / 20, transform.position.y + (p.y - 960) / 20, p.z);
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
