@@ -57,9 +57,9 @@ namespace UnityEngine
         }
 
         /// <summary>Runs frames until the given seconds of game time have passed.</summary>
-        public static void Run(double seconds, params Touch[] touches)
+        public static void Run(double seconds)
         {
-            for (long end = frame + (long)Math.Round(seconds * 60); frame < end;) Frame(touches);
+            for (long end = frame + (long)Math.Round(seconds * 60); frame < end;) Frame();
         }
 
         /// <summary>Empties the scene and sets the clock back to 0, as a new start of the program.</summary>
