@@ -108,18 +108,18 @@ namespace UnityEngine
 
         static void Collide()
         {
-            var boxes = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<BoxCollider>().Where(c => c.enabled).ToList();
+            var boxes = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<BoxCollider>().Where(c => c.enabled)
+                .Select(c => (collider: c, at: c.transform.position, size: c.transform.lossyScale)).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
                 {
-                    Transform a = boxes[i].transform, b = boxes[j].transform;
-                    Vector3 pa = a.position, pb = b.position, sa = a.lossyScale, sb = b.lossyScale;
-                    if (Math.Abs(pa.x - pb.x) * 2 >= Math.Abs(sa.x) + Math.Abs(sb.x) || Math.Abs(pa.y - pb.y) * 2 >= Math.Abs(sa.y) + Math.Abs(sb.y)) continue;
-                    now.Add((boxes[i], boxes[j]));
-                    if (touching.Contains((boxes[i], boxes[j]))) continue;
-                    Enter(boxes[i], boxes[j]);
-                    Enter(boxes[j], boxes[i]);
+                    var (a, b) = (boxes[i], boxes[j]);
+                    if (Math.Abs(a.at.x - b.at.x) * 2 >= Math.Abs(a.size.x) + Math.Abs(b.size.x) || Math.Abs(a.at.y - b.at.y) * 2 >= Math.Abs(a.size.y) + Math.Abs(b.size.y)) continue;
+                    now.Add((a.collider, b.collider));
+                    if (touching.Contains((a.collider, b.collider))) continue;
+                    Enter(a.collider, b.collider);
+                    Enter(b.collider, a.collider);
                 }
             touching = now;
         }
