@@ -452,6 +452,9 @@ public class Main : MonoBehaviour
                 
                 return;
             }
+            // No shot to aim or fire (none yet, or destroyed with the stage or on a hit): the touch
+            // is ignored.
+            if (currentBullet == null) return;
             
             // Handle finger movements based on touch phase.
             switch (touch.phase)

@@ -51,13 +51,14 @@ public class GameTests
     {
         var main = Start();
         Assert.Equal("STAGE 1", Shown(main));
-        Play("wait 1.4");
+        Play("tap 540", "wait 1.37");
         Assert.Null(Level(1));
         Play("wait 0.1");
         Assert.Null(Shown(main));
         Assert.NotNull(Level(1));
         Assert.Equal(new Vector3(0, -35, -10), main.currentBullet.transform.position);
         Assert.Single(output.ToString().Split('\n'), "BULLET");
+        Assert.DoesNotContain("Exception", output.ToString());
 
         Assert.Equal("STAGE 2", Shown(Start(2)));
         Assert.Equal("STAGE 1", Shown(Start(17)));
@@ -126,12 +127,13 @@ public class GameTests
         for (int i = 0; i < 120 && Shown(main) != "COMPLETED"; i++) Host.Frame();
         Assert.Equal("COMPLETED", Shown(main));
         Assert.Null(Level(1));
-        Play("wait 0.95");
+        Play("tap 540", "wait 0.92");
         Assert.Equal("COMPLETED", Shown(main));
         Play("wait 0.05");
         Assert.Equal("STAGE 2", Shown(main));
         Assert.Equal(2, PlayerPrefs.GetInt("levelUnlocked"));
         Assert.DoesNotContain("[interstitial ad]", output.ToString());
+        Assert.DoesNotContain("Exception", output.ToString());
 
         Assert.Equal("STAGE 2", Shown(Start()));
     }
