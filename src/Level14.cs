@@ -22,7 +22,7 @@ public class Level14 : MonoBehaviour
 		w = 4;
 		GameObject.Find("Main").GetComponent<Main>().totalHearts = 8;
 		// The first dagger wave starts half a second after the level loads.
-		Invoke("SendDaggersFirst", 1f/2f);
+		Invoke("SendDaggersFirst", 0.5f);
 	}
 
 	private void SendDaggersFirst()
@@ -49,7 +49,7 @@ public class Level14 : MonoBehaviour
 		GameObject dagger2 = transform.Find("Dagger Wrap 3").gameObject;
 		// Six seconds for about 50 units of drop, so this dagger falls slower than the two side
 		// daggers.
-		float tweenTime = 4 + 2;
+		float tweenTime = 6;
 		Tweener tweener = dagger2.transform.DOLocalPath(waypoints, tweenTime, PathType.CatmullRom, PathMode.Full3D, 10).SetOptions(false, AxisConstraint.None, AxisConstraint.None).SetEase(Ease.Linear);
 
 		waypoints = new Vector3[6];
@@ -62,7 +62,7 @@ public class Level14 : MonoBehaviour
 		waypoints[5] = new Vector3(0 - w- 14, -50, -10);
 
 		dagger2 = transform.Find("Dagger Wrap 2").gameObject;
-		tweenTime = 2 + 2;
+		tweenTime = 4;
 		tweener = dagger2.transform.DOLocalPath(waypoints, tweenTime, PathType.CatmullRom, PathMode.Full3D, 10).SetOptions(false, AxisConstraint.None, AxisConstraint.None).SetEase(Ease.Linear);
 
 		waypoints = new Vector3[6];
@@ -75,7 +75,7 @@ public class Level14 : MonoBehaviour
 		waypoints[5] = new Vector3(0 + w+ 14, -50, -10);
 
 		dagger2 = transform.Find("Dagger Wrap 1").gameObject;
-		tweenTime = 2 + 2;
+		tweenTime = 4;
 		tweener = dagger2.transform.DOLocalPath(waypoints, tweenTime, PathType.CatmullRom, PathMode.Full3D, 10).SetOptions(false, AxisConstraint.None, AxisConstraint.None).SetEase(Ease.Linear);
 
 		// The second wave starts four seconds after the first, which is when the side daggers
