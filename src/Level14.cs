@@ -80,7 +80,7 @@ public class Level14 : MonoBehaviour
 
 		// The second wave starts four seconds after the first, which is when the side daggers
 		// finish their 4-second paths.
-		Invoke("SendDaggers2", 4);
+		Invoke("SendDaggers2", tweenTime);
 	}
 
 	private void SendDaggers2()

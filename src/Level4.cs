@@ -60,7 +60,7 @@ public class Level4 : MonoBehaviour
 		// Fires at 1.5 s, after the last heart (delay 1.375 s) has started, so every tween is in
 		// the list when it is slowed to a tenth of its speed.
 		StartCoroutine(SlowDownTweens(tweenTime, 0.1f));
-		Invoke("ShowLevel", 1.5f);
+		Invoke("ShowLevel", tweenTime);
 	}
 
 	private void ShowLevel()

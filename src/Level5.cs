@@ -70,7 +70,7 @@ public class Level5 : MonoBehaviour
 
 		// Runs at 1.5 s, after all starts up to 1.375 s, so every tween in the list is slowed.
 		StartCoroutine(SlowDownTweens(tweenTime, 0.1f));
-		Invoke("ShowLevel", 1.5f);
+		Invoke("ShowLevel", tweenTime);
 	}
 
 	private void ShowLevel()
