@@ -18,9 +18,9 @@ public class Level12 : MonoBehaviour
          waypoints = new[] {new Vector3(-3, 0, -10), new Vector3(-15, 12, -10)};
         var wrapper = transform.Find("Group 1/Dagger Wrap 1").gameObject;
          
-        float speed=6f;
+        float tweenTime=6f;
          // A round trip on this path takes 6 s.
-         wrapper.transform.DOLocalPath(waypoints, speed, PathType.Linear, PathMode.TopDown2D).SetOptions(true).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
+         wrapper.transform.DOLocalPath(waypoints, tweenTime, PathType.Linear, PathMode.TopDown2D).SetOptions(true).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
          
          wrapper = transform.Find("Group 1/Dagger Wrap 2").gameObject;
 
@@ -28,19 +28,19 @@ public class Level12 : MonoBehaviour
          // Mirror of wrap 1 across x = 0. Each path gets a new array, so earlier tweens keep their
          // own points.
          waypoints = new[] {new Vector3(3, 0, -10), new Vector3(15, 12, -10)};
-         wrapper.transform.DOLocalPath(waypoints, speed, PathType.Linear, PathMode.TopDown2D).SetOptions(true).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
+         wrapper.transform.DOLocalPath(waypoints, tweenTime, PathType.Linear, PathMode.TopDown2D).SetOptions(true).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
 
 
          // Wraps 3 and 4 cover a longer segment in 4 s, so they move faster.
-         speed=4f;
+         tweenTime=4f;
          wrapper = transform.Find("Group 1/Dagger Wrap 3").gameObject;
          waypoints = new[] {new Vector3(-3, -5, -10), new Vector3(-20, 12, -10)};
-         wrapper.transform.DOLocalPath(waypoints, speed, PathType.Linear, PathMode.TopDown2D).SetOptions(true).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
+         wrapper.transform.DOLocalPath(waypoints, tweenTime, PathType.Linear, PathMode.TopDown2D).SetOptions(true).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
 
 
          wrapper = transform.Find("Group 1/Dagger Wrap 4").gameObject;
          waypoints = new[] {new Vector3(3, -5, -10), new Vector3(20, 12, -10)};
-         wrapper.transform.DOLocalPath(waypoints, speed, PathType.Linear, PathMode.TopDown2D).SetOptions(true).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
+         wrapper.transform.DOLocalPath(waypoints, tweenTime, PathType.Linear, PathMode.TopDown2D).SetOptions(true).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
 
 
 

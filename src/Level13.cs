@@ -34,11 +34,11 @@ public class Level13 : MonoBehaviour
 
         waypoints = new[] {new Vector3(0, 14, -10),  new Vector3(w, 4, -10), new Vector3(-w, -6, -10), new Vector3(w, -16, -10), new Vector3(-w, -26, -10), new Vector3(w, -36, -10), new Vector3(-w, -46, -10),  new Vector3(w, -56, -10)};
         var wrapper = transform.Find("Dagger Wrap 1").gameObject;
-        float speed=8f;
+        float tweenTime=8f;
 
         // A smooth curve through the points (10 steps per segment). The path is open and has no
         // loops, so it runs once.
-        wrapper.transform.DOLocalPath(waypoints, speed, PathType.CatmullRom, PathMode.Full3D, 10).SetOptions(false).SetEase(Ease.Linear);
+        wrapper.transform.DOLocalPath(waypoints, tweenTime, PathType.CatmullRom, PathMode.Full3D, 10).SetOptions(false).SetEase(Ease.Linear);
          
          
 
@@ -56,9 +56,9 @@ public class Level13 : MonoBehaviour
         wrapper.transform.position = new Vector3(w, 44, -10);
 
         // The run from y 44 to -56 takes 9.6 s, so it ends before the next 10 s call.
-        float speed=9.6f;
+        float tweenTime=9.6f;
 
-        wrapper.transform.DOLocalPath(waypoints, speed, PathType.CatmullRom, PathMode.Full3D, 10).SetOptions(false).SetEase(Ease.Linear);
+        wrapper.transform.DOLocalPath(waypoints, tweenTime, PathType.CatmullRom, PathMode.Full3D, 10).SetOptions(false).SetEase(Ease.Linear);
     }
 
     private void Update()
