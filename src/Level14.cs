@@ -50,7 +50,7 @@ public class Level14 : MonoBehaviour
 		// Six seconds for about 50 units of drop, so this dagger falls slower than the two side
 		// daggers.
 		float tweenTime = 6;
-		Tweener tweener = dagger2.transform.DOLocalPath(waypoints, tweenTime, PathType.CatmullRom, PathMode.Full3D, 10).SetOptions(false, AxisConstraint.None, AxisConstraint.None).SetEase(Ease.Linear);
+		dagger2.transform.DOLocalPath(waypoints, tweenTime, PathType.CatmullRom, PathMode.Full3D, 10).SetOptions(false, AxisConstraint.None, AxisConstraint.None).SetEase(Ease.Linear);
 
 		waypoints = new Vector3[6];
 		// Side path centred on x -14, alternating 10 to 18 left of centre every 10 units of drop.
@@ -63,7 +63,7 @@ public class Level14 : MonoBehaviour
 
 		dagger2 = transform.Find("Dagger Wrap 2").gameObject;
 		tweenTime = 4;
-		tweener = dagger2.transform.DOLocalPath(waypoints, tweenTime, PathType.CatmullRom, PathMode.Full3D, 10).SetOptions(false, AxisConstraint.None, AxisConstraint.None).SetEase(Ease.Linear);
+		dagger2.transform.DOLocalPath(waypoints, tweenTime, PathType.CatmullRom, PathMode.Full3D, 10).SetOptions(false, AxisConstraint.None, AxisConstraint.None).SetEase(Ease.Linear);
 
 		waypoints = new Vector3[6];
 		// Mirror of the previous path around x +14.
@@ -76,7 +76,7 @@ public class Level14 : MonoBehaviour
 
 		dagger2 = transform.Find("Dagger Wrap 1").gameObject;
 		tweenTime = 4;
-		tweener = dagger2.transform.DOLocalPath(waypoints, tweenTime, PathType.CatmullRom, PathMode.Full3D, 10).SetOptions(false, AxisConstraint.None, AxisConstraint.None).SetEase(Ease.Linear);
+		dagger2.transform.DOLocalPath(waypoints, tweenTime, PathType.CatmullRom, PathMode.Full3D, 10).SetOptions(false, AxisConstraint.None, AxisConstraint.None).SetEase(Ease.Linear);
 
 		// The second wave starts four seconds after the first, which is when the side daggers
 		// finish their 4-second paths.

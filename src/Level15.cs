@@ -26,30 +26,30 @@ public class Level15 : MonoBehaviour
 		float tweenTime = 4;
 		// Targets are spaced 5 units apart in y, from -4.3 to 15.7, on the right side for wraps 1
 		// to 5.
-		Tweener tweener = dagger2.transform.DOMove(new Vector3(14, -4.3f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+		dagger2.transform.DOMove(new Vector3(14, -4.3f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 
 		dagger2 = transform.Find("Dagger Wrap 2").gameObject;
-		tweener = dagger2.transform.DOMove(new Vector3(14, 0.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+		dagger2.transform.DOMove(new Vector3(14, 0.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 
 		dagger2 = transform.Find("Dagger Wrap 3").gameObject;
-		tweener = dagger2.transform.DOMove(new Vector3(14, 5.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+		dagger2.transform.DOMove(new Vector3(14, 5.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 
 		dagger2 = transform.Find("Dagger Wrap 4").gameObject;
-		tweener = dagger2.transform.DOMove(new Vector3(14, 10.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+		dagger2.transform.DOMove(new Vector3(14, 10.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 
 		dagger2 = transform.Find("Dagger Wrap 5").gameObject;
-		tweener = dagger2.transform.DOMove(new Vector3(14, 15.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+		dagger2.transform.DOMove(new Vector3(14, 15.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 
 		dagger2 = transform.Find("Dagger Wrap 6").gameObject;
 		// Wraps 6 to 10 use the same y values on the left side at x -14.
-		tweener = dagger2.transform.DOMove(new Vector3(-14, -4.3f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+		dagger2.transform.DOMove(new Vector3(-14, -4.3f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 		dagger2 = transform.Find("Dagger Wrap 7").gameObject;
-		tweener = dagger2.transform.DOMove(new Vector3(-14, 0.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+		dagger2.transform.DOMove(new Vector3(-14, 0.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 		dagger2 = transform.Find("Dagger Wrap 8").gameObject;
-		tweener = dagger2.transform.DOMove(new Vector3(-14, 5.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+		dagger2.transform.DOMove(new Vector3(-14, 5.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 		dagger2 = transform.Find("Dagger Wrap 9").gameObject;
-		tweener = dagger2.transform.DOMove(new Vector3(-14, 10.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+		dagger2.transform.DOMove(new Vector3(-14, 10.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 		dagger2 = transform.Find("Dagger Wrap 10").gameObject;
-		tweener = dagger2.transform.DOMove(new Vector3(-14, 15.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+		dagger2.transform.DOMove(new Vector3(-14, 15.7f, -10), tweenTime).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 	}
 }

@@ -21,14 +21,14 @@ public class Level16 : MonoBehaviour
 		GameObject.Find("Main").GetComponent<Main>().totalHearts = 8;
  
 		GameObject dagger2 = transform.Find("Dagger Wrap 2").gameObject;
-		Tweener tweener = dagger2.transform.DOMove(new Vector3(2.5f, -5, -10), 3.5f).SetLoops(-1, LoopType.Yoyo);
+		dagger2.transform.DOMove(new Vector3(2.5f, -5, -10), 3.5f).SetLoops(-1, LoopType.Yoyo);
 
 		dagger2 = transform.Find("Dagger Wrap 3").gameObject;
-		tweener = dagger2.transform.DOMove(new Vector3(-2.5f, -5, -10), 3.5f).SetLoops(-1, LoopType.Yoyo);
+		dagger2.transform.DOMove(new Vector3(-2.5f, -5, -10), 3.5f).SetLoops(-1, LoopType.Yoyo);
 
 
 		dagger2 = transform.Find("Dagger Wrap 1").gameObject;
 		// Only x is tweened here, in world space, so y and z keep their scene values.
-		tweener = dagger2.transform.DOMoveX(2.8f, 2f).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+		dagger2.transform.DOMoveX(2.8f, 2f).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 	}
 }

@@ -30,7 +30,7 @@ public class Level6 : MonoBehaviour
 		float tweenTime = 12;
 		// A 12-second closed loop that never ends; TopDown2D with SetLookAt keeps each dagger
 		// turned along its path.
-		Tweener tweener = daggerWrap.transform.DOLocalPath(waypoints, tweenTime, PathType.Linear, PathMode.TopDown2D, 0).SetOptions(true, AxisConstraint.None, AxisConstraint.None).SetEase(Ease.Linear).SetLoops(-1).SetLookAt(0f);
+		daggerWrap.transform.DOLocalPath(waypoints, tweenTime, PathType.Linear, PathMode.TopDown2D, 0).SetOptions(true, AxisConstraint.None, AxisConstraint.None).SetEase(Ease.Linear).SetLoops(-1).SetLookAt(0f);
 
 		daggerWrap = transform.Find("Dagger Wrap 2").gameObject;
 		waypoints = new Vector3[4];
@@ -39,7 +39,7 @@ public class Level6 : MonoBehaviour
 		waypoints[1] = new Vector3(-10 * 2.33f, 10 * 0.86f, -10);
 		waypoints[2] = new Vector3(0, 10 * 3.2f, -10);
 		waypoints[3] = new Vector3(10 * 2.33f, 10 * 0.86f, -10);
-		tweener = daggerWrap.transform.DOLocalPath(waypoints, tweenTime, PathType.Linear, PathMode.TopDown2D, 0).SetOptions(true, AxisConstraint.None, AxisConstraint.None).SetEase(Ease.Linear).SetLoops(-1).SetLookAt(0f);
+		daggerWrap.transform.DOLocalPath(waypoints, tweenTime, PathType.Linear, PathMode.TopDown2D, 0).SetOptions(true, AxisConstraint.None, AxisConstraint.None).SetEase(Ease.Linear).SetLoops(-1).SetLookAt(0f);
 	}
 
 	private void DelayedInit()

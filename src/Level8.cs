@@ -20,10 +20,10 @@ public class Level8 : MonoBehaviour
 		GameObject.Find("Main").GetComponent<Main>().SetBulletScale(1.517516f);
 		GameObject dagger2 = transform.Find("Dagger (1)").gameObject;
 		// Linear two-second legs between the start point and ±12 in local x.
-		Tweener tweener = dagger2.transform.DOLocalMoveX(-12, 2).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+		dagger2.transform.DOLocalMoveX(-12, 2).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 
 		dagger2 = transform.Find("Dagger (2)").gameObject;
-		tweener = dagger2.transform.DOLocalMoveX(12, 2).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+		dagger2.transform.DOLocalMoveX(12, 2).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 	}
 
 	private void ShowLevel()
