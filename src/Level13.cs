@@ -29,8 +29,8 @@ public class Level13 : MonoBehaviour
     private void SendDaggersFirst()
     {
         // Groups 2 and 3 sweep in opposite directions, 5 s each way, forever.
-        transform.Find("Group 2").transform.DOLocalMoveX(14, 5f).SetLoops(-1, LoopType.Yoyo);
-        transform.Find("Group 3").transform.DOLocalMoveX(-14, 5f).SetLoops(-1, LoopType.Yoyo);
+        transform.Find("Group 2").DOLocalMoveX(14, 5f).SetLoops(-1, LoopType.Yoyo);
+        transform.Find("Group 3").DOLocalMoveX(-14, 5f).SetLoops(-1, LoopType.Yoyo);
 
         waypoints = new[] {new Vector3(0, 14, -10),  new Vector3(w, 4, -10), new Vector3(-w, -6, -10), new Vector3(w, -16, -10), new Vector3(-w, -26, -10), new Vector3(w, -36, -10), new Vector3(-w, -46, -10),  new Vector3(w, -56, -10)};
         var wrapper = transform.Find("Dagger Wrap 1").gameObject;

@@ -24,9 +24,9 @@ public class Level4 : MonoBehaviour
 		// Hidden until ShowLevel so the hearts can get spread around the loop out of sight.
 		wrapper.SetActive(false);
 		//daggers
-		Transform dagger = transform.Find("Wrapper/Dagger (1)").transform;
+		Transform dagger = transform.Find("Wrapper/Dagger (1)");
 		dagger.DOLocalMoveX(20, 3).SetLoops(-1, LoopType.Yoyo);
-		dagger = transform.Find("Wrapper/Dagger (2)").transform;
+		dagger = transform.Find("Wrapper/Dagger (2)");
 		dagger.DOLocalMoveX(-20, 3).SetLoops(-1, LoopType.Yoyo);
 
 		//end of daggers

@@ -17,18 +17,18 @@ public class Level7 : MonoBehaviour
 	void Start()
 	{
 		GameObject.Find("Main").GetComponent<Main>().totalHearts = 26;
-		Transform dagger = transform.Find("Dagger").transform;
+		Transform dagger = transform.Find("Dagger");
 		// Local x targets, so the daggers swing relative to the level object and keep their own y.
 		dagger.DOLocalMoveX(-20, 3).SetLoops(-1, LoopType.Yoyo);
-		dagger = transform.Find("Dagger (1)").transform;
+		dagger = transform.Find("Dagger (1)");
 		dagger.DOLocalMoveX(20, 3).SetLoops(-1, LoopType.Yoyo);
-		dagger = transform.Find("Dagger (2)").transform;
+		dagger = transform.Find("Dagger (2)");
 		dagger.DOLocalMoveX(20, 5).SetLoops(-1, LoopType.Yoyo);
-		dagger = transform.Find("Dagger (3)").transform;
+		dagger = transform.Find("Dagger (3)");
 		dagger.DOLocalMoveX(-20, 5).SetLoops(-1, LoopType.Yoyo);
-		dagger = transform.Find("Dagger (4)").transform;
+		dagger = transform.Find("Dagger (4)");
 		dagger.DOLocalMoveX(20, 5).SetLoops(-1, LoopType.Yoyo);
-		dagger = transform.Find("Dagger (5)").transform;
+		dagger = transform.Find("Dagger (5)");
 		dagger.DOLocalMoveX(-20, 5).SetLoops(-1, LoopType.Yoyo);
 
 	}
