@@ -17,9 +17,9 @@ public class Level9 : MonoBehaviour
 	{
 		GameObject.Find("Main").GetComponent<Main>().totalHearts = 17;
 		GameObject.Find("Main").GetComponent<Main>().SetBulletScale(2f);
-		GameObject dagger2 = transform.Find("Group").gameObject;
+		GameObject group = transform.Find("Group").gameObject;
 		// FastBeyond360 makes it do a full 360-degree turn rather than taking the shortest path.
-		dagger2.transform.DORotate(new Vector3(0, 0, 360), 6f, RotateMode.FastBeyond360).SetEase(Ease.Linear).SetLoops(-1);
+		group.transform.DORotate(new Vector3(0, 0, 360), 6f, RotateMode.FastBeyond360).SetEase(Ease.Linear).SetLoops(-1);
 	}
 
 	private void ShowLevel()
