@@ -35,7 +35,7 @@ public class Main : MonoBehaviour
     public int totalHearts;
     public int totalHits;
     public LevelManager levelManager;
-    private GameObject currentlLevel;
+    private GameObject currentLevel;
     public bool levelReady;
     public GameObject levelDisplay;
     public GameObject currentBullet;
@@ -160,9 +160,9 @@ public class Main : MonoBehaviour
         hearts = new List<GameObject>();
         string levelPath = "Levels/Level"+ levelsInOrder[levelNo-1];
       
-        currentlLevel = Instantiate(Resources.Load(levelPath)) as GameObject;
+        currentLevel = Instantiate(Resources.Load(levelPath)) as GameObject;
         
-        foreach (Transform child in currentlLevel.transform)
+        foreach (Transform child in currentLevel.transform)
         {
             if (child.gameObject.CompareTag("BasicHeart"))
             {
@@ -182,7 +182,7 @@ public class Main : MonoBehaviour
             DestroyBullet(currentBullet);
         }
         // The stage stays hidden for 1.5 s while the stage banner is shown.
-        currentlLevel.SetActive(false);
+        currentLevel.SetActive(false);
         StartCoroutine(DoLevelReadyDelayed(1.5f));
     }
 
@@ -199,7 +199,7 @@ public class Main : MonoBehaviour
     {
       
         levelReady = true;
-        currentlLevel.SetActive(true);
+        currentLevel.SetActive(true);
         levelDisplay.SetActive(false);
         if (currentBullet != null)
         {
@@ -212,9 +212,9 @@ public class Main : MonoBehaviour
     {
         hearts = new List<GameObject>();
       
-        currentlLevel = Instantiate(Resources.Load("Levels/Level1")) as GameObject;
+        currentLevel = Instantiate(Resources.Load("Levels/Level1")) as GameObject;
         
-        foreach (Transform child in currentlLevel.transform)
+        foreach (Transform child in currentLevel.transform)
         {
             hearts.Add(child.gameObject);
         }
@@ -315,7 +315,7 @@ public class Main : MonoBehaviour
     public void EndLevel(int levelNo)
     {
         DestroyBullet(currentBullet);
-        Destroy(currentlLevel);
+        Destroy(currentLevel);
         totalHits = 0;
     }
 
@@ -497,7 +497,7 @@ public class Main : MonoBehaviour
                         if (!isCreatingABullet)
                         {
                             isCreatingABullet = true;
-                            bulletCoroutine = CreatBulletWithDelay(0.1f,currentBullet.transform.position.x);
+                            bulletCoroutine = CreateBulletWithDelay(0.1f,currentBullet.transform.position.x);
                             StartCoroutine(bulletCoroutine);
                         }
                     }
@@ -520,7 +520,7 @@ public class Main : MonoBehaviour
         bulletScale = scale;
     }
     
-    IEnumerator CreatBulletWithDelay(float time, float posX)
+    IEnumerator CreateBulletWithDelay(float time, float posX)
     {
         yield return new WaitForSeconds(time);
         CreateBullet(posX);
