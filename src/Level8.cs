@@ -3,7 +3,7 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Makes the projectile bigger and swings two daggers in opposite directions.
+/// Makes the projectile smaller and swings two daggers in opposite directions.
 /// </summary>
 public class Level8 : MonoBehaviour
 {
