@@ -8,7 +8,7 @@ using Xunit;
 // The engine is static state: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job from the start: the scene the program builds, fed the program's own commands.</summary>
+/// <summary>What the game does, from the start: the scene the program builds, fed the program's own commands.</summary>
 public class GameTests
 {
     readonly StringWriter output = new StringWriter();
